@@ -1,0 +1,4 @@
+public class WinCombination
+{
+	public int win_symbol;
+}
