@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -6,8 +7,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // The engine's state is static: each test starts from an empty scene, new folders and no sign-in.
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
+	List<string> folders = new List<string>();
+
 	protected SceneTest()
 	{
 		Engine.Reset();
@@ -18,12 +21,18 @@ public abstract class SceneTest
 		Application.streamingAssetsPath = Folder();
 	}
 
-	protected static string Folder()
+	public void Dispose()
 	{
-		return Directory.CreateTempSubdirectory().FullName;
+		folders.ForEach(folder => Directory.Delete(folder, true));
 	}
 
-	protected static string Folder(string file, string text)
+	protected string Folder()
+	{
+		folders.Add(Directory.CreateTempSubdirectory("slots-").FullName);
+		return folders[folders.Count - 1];
+	}
+
+	protected string Folder(string file, string text)
 	{
 		string folder = Folder();
 		File.WriteAllText(Path.Combine(folder, file), text);

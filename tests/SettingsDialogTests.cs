@@ -58,6 +58,14 @@ public class SettingsDialogTests : SceneTest
 		dialog.OnFBLogOutClick();
 		Assert.True(dialog.FbLoginGroup.activeSelf);
 		Assert.False(dialog.FbLogoutGroup.activeSelf);
+
+		bool failed = false;
+		EventAggregator.AddListener(ESlotEvent.SlotEventFBLoginFiled, m => failed = true);
+		string user = FB.userFile;
+		FB.userFile = "none.json";
+		dialog.OnFBLoginClick();
+		FB.userFile = user;
+		Assert.True(failed && dialog.FbLoginGroup.activeSelf);
 	}
 
 	[Fact]
