@@ -4,11 +4,19 @@ using System.IO;
 public static class ResourcesTools
 {
     /// <summary>
-    /// True when the file that game.cacheUrl names, less any "file://", exists.
+    /// The file that game.cacheUrl names, less any "file://".
+    /// </summary>
+    static string CachedFile(GameItemInfo game)
+    {
+        return game.cacheUrl.Replace("file://", string.Empty);
+    }
+
+    /// <summary>
+    /// True when the game's cached file exists.
     /// </summary>
     public static bool isGameCached(GameItemInfo game)
     {
-        return File.Exists(game.cacheUrl.Replace("file://", string.Empty));
+        return File.Exists(CachedFile(game));
     }
 
     /// <summary>
@@ -18,7 +26,7 @@ public static class ResourcesTools
     {
         if (!game.isBuildIn)
         {
-            File.Delete(game.cacheUrl.Replace("file://", string.Empty));
+            File.Delete(CachedFile(game));
         }
         PlayerPrefs.DeleteKey("gameUrl_" + game.game_id);
         PlayerPrefs.Save();
