@@ -34,7 +34,7 @@ public class FacebookAdsController : MonoBehaviour {
 		AndroidJavaObject ajo = new AndroidJavaObject("mobi.seldatra.ads.FacebookInterstitial");
 		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject obj_Activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		IntPtr method_Put = AndroidJNIHelper.GetMethodID(ajo.GetRawClass(), "ShowInterstitial", "(Ljava/lang/Activity;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
+		IntPtr method_Put = AndroidJNIHelper.GetMethodID(ajo.GetRawClass(), "ShowInterstitial", "(Landroid/app/Activity;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
 		object[] parameters = new object[4] {obj_Activity, FB_PLACEMENT_ID, this.name, "CallBackFacebookAds"};
 		obj_Activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
 			{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class InAppInfo
 {
@@ -11,8 +12,9 @@ public class InAppInfo
     {
         name = json.ToString("packet");
         count = json.ToInt("coins");
-        // Parsing uses the current culture and throws on a missing or non-numeric price.
-        cost = float.Parse(json.ToString("price"));
+        // The server's price has a dot decimal whatever the device's culture; a missing or
+        // non-numeric price throws.
+        cost = float.Parse(json.ToString("price"), CultureInfo.InvariantCulture);
         count_total = json.ToInt("coins_total");
     }
 

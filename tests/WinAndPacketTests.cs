@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -68,5 +69,9 @@ public class WinAndPacketTests : SceneTest
 		Assert.Equal("$1.5", price.text);
 		Assert.Equal(1000, packet.count);
 		Assert.ThrowsAny<FormatException>(() => new InAppInfo(new JSON("{\"packet\":\"p\"}")));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Assert.Equal(1.99f, new InAppInfo(new JSON("{\"price\":\"1.99\"}")).cost); }
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 }
