@@ -46,6 +46,12 @@ public class FacebookFriendItem : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy()
+	{
+		if (user != null)
+			user.onImageLoaded -= OnTextureLoaded;
+	}
+
 	IEnumerator LoadAvatar()
 	{
 		WWW www = new WWW(user.image_url);

@@ -31,8 +31,7 @@ public class FacebookLeaderBoardItem : MonoBehaviour {
 
     void OnTextureLoaded()
     {
-        // Unity's == reports a destroyed row as null; the handler is never removed, so it may fire
-        // after destruction.
+        // Unity's == reports a destroyed row as null, so a late callback does nothing.
         if (this != null) //if the monobehavior doesn't destroyed.
         {
             if (user.fb_image != null)
@@ -40,6 +39,12 @@ public class FacebookLeaderBoardItem : MonoBehaviour {
             else if (user.image_url != string.Empty)
                 StartCoroutine(LoadAvatar());
         }
+    }
+
+    void OnDestroy()
+    {
+        if (user != null)
+            user.onImageLoaded -= OnTextureLoaded;
     }
 
     IEnumerator LoadAvatar()

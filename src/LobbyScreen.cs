@@ -9,7 +9,7 @@ public class LobbyScreen : MonoBehaviour
     private Dictionary<int, UILobbyGameItem> gameList = new Dictionary<int, UILobbyGameItem>();
 
     /// <summary>
-    /// This list is static, so it outlives each screen. Entries are only ever added here.
+    /// This list is static, so it outlives each screen. Each game list from the server replaces it.
     /// </summary>
     internal static List<GameItemInfo> gameInfoList = new List<GameItemInfo>();
 
@@ -22,6 +22,7 @@ public class LobbyScreen : MonoBehaviour
     void OnGetGameList(RequestData responce)
     {
         gameList = new Dictionary<int, UILobbyGameItem>();
+        gameInfoList.Clear();
         JSON json = responce.Result;
 
         if (json.fields.ContainsKey("games_list"))

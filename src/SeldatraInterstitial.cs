@@ -80,6 +80,7 @@ public class SeldatraInterstitial : UIDialogBase
 				onInterstitialLoadFiled();
 			Destroy(gameObject);
 		}
+		www.Dispose();
 	}
 
 	//Диалог
@@ -155,6 +156,7 @@ public class SeldatraInterstitial : UIDialogBase
 
 	void OnDestroy()
 	{
-
+		if (interstitial_image != null)
+			Destroy(interstitial_image);
 	}
 }

@@ -52,7 +52,7 @@ public class FacebookRowTests : SceneTest
 
 		UnityEngine.Object.Destroy(row.gameObject);
 		user.fb_image = new Texture2D(8, 8);
-		user.onImageLoaded();
+		user.onImageLoaded?.Invoke();
 		Assert.Null(row.textureItem.mainTexture);
 	}
 }

@@ -15,7 +15,6 @@ public abstract class SceneTest : IDisposable
 	{
 		Engine.Reset();
 		FB.Logout();
-		LobbyScreen.gameInfoList.Clear();
 		PlayerPrefs.path = Path.Combine(Folder(), "prefs.json");
 		Application.temporaryCachePath = Folder();
 		Application.streamingAssetsPath = Folder();
