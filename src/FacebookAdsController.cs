@@ -17,13 +17,13 @@ public class FacebookAdsController : MonoBehaviour {
 		instance = this;
 	}
 
-	public static void Init(string playcment_id)
+	public static void Init(string placement_id)
 	{
 		GameObject gameObject = new GameObject("FacebookAdsController", typeof(FacebookAdsController));
 		FacebookAdsController inst = gameObject.GetComponent<FacebookAdsController>();
 		instance = inst;
 		DontDestroyOnLoad(gameObject);
-		inst.FB_PLACEMENT_ID = playcment_id;
+		inst.FB_PLACEMENT_ID = placement_id;
 	}
 
 	// Use this for initialization

@@ -47,9 +47,9 @@ public class GameSettings
         
         // Unknown names are skipped and repeated names add another instance; the list is never
         // cleared, so a second parse appends.
-        foreach(string filename in json.ToArray<string>("ad_platforms"))
+        foreach(string platform in json.ToArray<string>("ad_platforms"))
         {
-            switch (filename)
+            switch (platform)
             {
             case "applovin":
                 ad_platforms.Add(new AdsApplovin());

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Intefrace for objects that provide asynchronously loaded resources.
+/// Interface for objects that provide asynchronously loaded resources.
 /// </summary>
 public interface IResourcesProvider
 {

@@ -19,11 +19,11 @@ public class LobbyScreen : MonoBehaviour
         GameServer.current.Request("games/list", "POST", OnGetGameList);
     }
 
-    void OnGetGameList(RequestData responce)
+    void OnGetGameList(RequestData response)
     {
         gameList = new Dictionary<int, UILobbyGameItem>();
         gameInfoList.Clear();
-        JSON json = responce.Result;
+        JSON json = response.Result;
 
         if (json.fields.ContainsKey("games_list"))
         {

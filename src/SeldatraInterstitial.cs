@@ -103,9 +103,9 @@ public class SeldatraInterstitial : UIDialogBase
 			onInterstitialShow ();
 	}
 
-	void AddCloseButton(SpriteRenderer texture)
+	void AddCloseButton(SpriteRenderer banner)
 	{
-		SpriteRenderer sprite = NGUITools.AddChild<SpriteRenderer>(texture.gameObject);
+		SpriteRenderer sprite = NGUITools.AddChild<SpriteRenderer>(banner.gameObject);
 		Texture2D tex = Resources.Load("textures/but_close") as Texture2D;
 		sprite.sprite = Sprite.Create(tex, new Rect(0, 0,tex.width, tex.height), Vector2.one * 0.5f, 1);
 		sprite.sortingOrder = 41;
@@ -117,8 +117,8 @@ public class SeldatraInterstitial : UIDialogBase
 		EventDelegate onClick = new EventDelegate(this, "OnBackClick");
 		button.onClick.Add(onClick);
 		sprite.transform.localPosition = new Vector2(
-			texture.sprite.texture.width*0.5f + tex.width*0.4f,
-			texture.sprite.texture.height*0.5f + tex.height*0.4f);
+			banner.sprite.texture.width*0.5f + tex.width*0.4f,
+			banner.sprite.texture.height*0.5f + tex.height*0.4f);
 
 		BoxCollider col = NGUITools.AddWidgetCollider(this.gameObject);
 		col.size = new Vector2(2000, 2000);
