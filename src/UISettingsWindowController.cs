@@ -67,9 +67,7 @@ public class UISettingsWindowController : UIDialogBase
 
         // Example: 1,572,864 bytes gives 1.5, shown as "1.5 Mb"; a whole number such as 2 shows as
         // "2 Mb".
-        float _megabyte = (float) size / 1024.0f / 1024.0f;
-
-        return string.Format("{0:0.# Mb}", _megabyte);
+        return string.Format("{0:0.# Mb}", size / 1024.0f / 1024.0f);
     }
     
     // ON CLOSE
